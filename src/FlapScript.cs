@@ -51,10 +51,10 @@ public class FlapScript : MonoBehaviour
 	{
 		score++;
 		if (score > 9) {
-			int value1 = int.Parse(score.ToString().Substring(0, 1));
-			int value2 = int.Parse(score.ToString().Substring(1, 1));
-			scoreDisplayTens.GetComponent<SpriteRenderer>().sprite = (Sprite)Resources.Load(value1 + "", typeof(Sprite));
-			scoreDisplay.GetComponent<SpriteRenderer>().sprite = (Sprite)Resources.Load(value2 + "", typeof(Sprite));
+			int tens = int.Parse(score.ToString().Substring(0, 1));
+			int units = int.Parse(score.ToString().Substring(1, 1));
+			scoreDisplayTens.GetComponent<SpriteRenderer>().sprite = (Sprite)Resources.Load(tens + "", typeof(Sprite));
+			scoreDisplay.GetComponent<SpriteRenderer>().sprite = (Sprite)Resources.Load(units + "", typeof(Sprite));
 			scoreDisplayTens.active = true;
 		} else {
 			scoreDisplay.GetComponent<SpriteRenderer>().sprite = (Sprite)Resources.Load(score + "", typeof(Sprite));
